@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class AdsInitialize : MonoBehaviour
+{
+    public GameObject panelReward;
+    public RewardManager rewardManager;
+    public GameManager gameManager;
+
+    void Awake()
+    {
+    
+    }
+
+    void Start()
+    {
+        
+    }
+
+    public void ShowInterstitial()
+    {
+        if(PlayerPrefs.HasKey("Ads"))
+        {
+        }else
+        {
+        }
+    }
+
+    void InterstitialClosed(string advertiser)
+    {
+        Debug.Log("Interstitial closed from: " + advertiser + " -> Resume Game ");
+    }
+
+    public void rewardicompleted()
+    {
+        rewardManager.SetPurshase("Icon_Coins_Large", "50");
+        panelReward.SetActive(true);
+        gameManager.GetCoins(50);
+    }
+
+    public void ShowRewarded()
+    {
+        Debug.Log("Rewarded\tad\thas\tcompleted.\tThe\tuser\tshould\tbe\trewarded\tnow.");
+    }
+
+    void CompleteMethod(bool completed, string advertiser)
+    {
+        Debug.Log("Closed rewarded from: " + advertiser + " -> Completed " + completed);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RateUs : MonoBehaviour
+{
+    public void OpenUrl()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class cursor : MonoBehaviour
+{
+    void Start()
+    {
+        Cursor.visible = true;
+        Cursor.lockState = CursorLockMode.None;
+    }
+}

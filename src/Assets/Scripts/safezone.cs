@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class safezone : MonoBehaviour
+{
+    bool startaudio;
+    public AudioSource audiosiren;
+    int ii;
+    public bool startcounting;
+    Transform realtimeposition;
+    public Transform[] transformtone;
+    public float speed;
+    public float times;
+    public Text text;
+   
+
+    void Start()
+    {
+        times = 119;
+        realtimeposition = transform;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.localScale = Vector3.Lerp(transform.localScale, realtimeposition.localScale, speed);
+        //tiempo
+        if (startcounting)
+        {
+            if (times > 0)
+            {
+                times = times - Time.deltaTime;
+                var minutes = times/ 60;
+                text.text = ((int)minutes % 60).ToString("00") + ":" + ((int)times % 60).ToString("00");
+            }
+        }
+
+        if (times <= 0)
+        {
+            if (ii < transformtone.Length)
+            {
+                realtimeposition = transformtone[ii];
+                ii++;
+                times = 119;
+                transformtone[ii].gameObject.SetActive(false);
+            }
+        }
+
+        if (startcounting&&(times <= 20 )&& !startaudio)
+        {
+            transformtone[ii].gameObject.SetActive(true);
+            text.color = Color.red;
+            startaudio = true;
+            audiosiren.Play();
+        }
+        else if (times > 20 && startaudio)
+        {
+            transformtone[ii-1].gameObject.SetActive(false);
+            audiosiren.Stop();
+            startaudio = false;
+            text.color = Color.black;
+        }
+
+       
+
+        if( ii== transformtone.Length)
+        {
+            text.text = "";
+        }
+    }
+}
