@@ -26,6 +26,11 @@ public static class Program
         shop.selectitem();
         Show("video watched for coins, a2 bought and equipped");
 
+        Object.FindObjectOfType<UnityAdsExample>().showunityrewardedAds();
+        Object.FindObjectOfType<AdsInitialize>().ShowInterstitial();
+        Object.FindObjectOfType<RateUs>().OpenUrl();
+        Show("rewarded ad, interstitial and rate us");
+
         Object.FindObjectOfType<PayManager>().clickbtn_noad();
         Run(1);
         Show("remove-ads pressed");

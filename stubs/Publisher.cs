@@ -1,5 +1,5 @@
 // Stand-ins for the publisher's ad tool (DXAdTool) and ad manager (ADManager): no ad network here; a video
-// plays to its end at once and tips and toasts are printed.
+// plays to its end and an interstitial closes at once; tips and toasts are printed.
 using UnityEngine;
 
 public class DXAdTool : MonoBehaviour
@@ -15,6 +15,12 @@ public class DXAdTool : MonoBehaviour
     {
         Debug.Log("DXAdTool: video played");
         onSuccess?.Invoke();
+    }
+
+    public void ShowInterstitial(System.Action onClose)
+    {
+        Debug.Log("DXAdTool: interstitial shown");
+        onClose();
     }
 
     public void ShowTips(string text)

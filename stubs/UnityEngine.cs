@@ -257,6 +257,13 @@ namespace UnityEngine
         static float Next() => (float)(numbers.NextDouble() * 2 - 1);
     }
 
+    public static class Application
+    {
+        public static string identifier = "com.DefaultCompany.PrototypeShooter"; // as the player settings hold it
+
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
+    }
+
     public static class Time
     {
         public static float deltaTime { get; internal set; }

@@ -18,10 +18,13 @@ public class AdsInitialize : MonoBehaviour
 
     public void ShowInterstitial()
     {
-        if(PlayerPrefs.HasKey("Ads"))
+        if(PlayerPrefs.HasKey("pay_noad"))
         {
         }else
         {
+            DXAdTool.Instance.ShowInterstitial(() => {
+                InterstitialClosed("DXAdTool");
+            });
         }
     }
 

@@ -11,7 +11,14 @@ public class UnityAdsExample : MonoBehaviour
 
     public void ShowRewardedvedioAds()
     {
-      
+        if (DXAdTool.Instance != null)
+        {
+            DXAdTool.Instance.ShowVideo(() => {
+                CompleteMethod(true, "DXAdTool");
+            }, () => {
+                CompleteMethod(false, "DXAdTool");
+            });
+        }
     }
 
     void CompleteMethod(bool completed, string advertiser)

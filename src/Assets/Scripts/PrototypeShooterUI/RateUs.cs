@@ -4,5 +4,6 @@ public class RateUs : MonoBehaviour
 {
     public void OpenUrl()
     {
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 }

@@ -49,7 +49,7 @@ public class PayManager : MonoBehaviour
         if (PlayerPrefs.GetInt("isorderCrash")==1)
         {
             PlayerPrefs.SetInt("isorderCrash", 0);
-            _instance.orderSuccess("");
+            _instance.orderSuccess(PlayerPrefs.GetInt("cur_orderid").ToString());
         }
     }
 
