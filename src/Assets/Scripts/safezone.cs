@@ -42,11 +42,11 @@ public class safezone : MonoBehaviour
                 realtimeposition = transformtone[ii];
                 ii++;
                 times = 119;
-                transformtone[ii].gameObject.SetActive(false);
+                transformtone[ii - 1].gameObject.SetActive(false);
             }
         }
 
-        if (startcounting&&(times <= 20 )&& !startaudio)
+        if (startcounting&&(times <= 20 )&& !startaudio && ii < transformtone.Length)
         {
             transformtone[ii].gameObject.SetActive(true);
             text.color = Color.red;
