@@ -116,7 +116,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
@@ -372,12 +372,18 @@ namespace UnityEngine
                 loading = null;
                 LoadScene(loadingScene);
             }
-            foreach (var b in Behaviours().Where(b => !b.awake))
-                Call(b, "Awake", () => b.awake = true);
-            foreach (var b in Behaviours().Where(b => !b.started))
-                Call(b, "Start", () => b.started = true);
-            foreach (var b in Behaviours().Where(b => b.started))
-                Call(b, "Update", () => { });
+            foreach (var b in Behaviours().Where(b => !b.awake && Callable(b)))
+            {
+                b.awake = true;
+                Call(b, "Awake");
+            }
+            foreach (var b in Behaviours().Where(b => !b.started && b.enabled && Callable(b)))
+            {
+                b.started = true;
+                Call(b, "Start");
+            }
+            foreach (var b in Behaviours().Where(b => b.started && b.enabled && Callable(b)))
+                Call(b, "Update");
             routines.RemoveAll(r => !Callable(r.owner));
             foreach (var r in routines.ToList())
                 if (Callable(r.owner) && frame >= r.frame && Time.time >= r.until) Step(r);
@@ -395,12 +401,8 @@ namespace UnityEngine
 
         static bool Callable(MonoBehaviour b) => !b.destroyed && !b.gameObject.dying && b.gameObject.activeInHierarchy;
 
-        static void Call(MonoBehaviour b, string message, System.Action mark)
-        {
-            if (!Callable(b) || (message != "Awake" && !b.enabled)) return;
-            mark();
+        static void Call(MonoBehaviour b, string message) =>
             b.GetType().GetMethod(message, Any)?.Invoke(b, null);
-        }
 
         internal static Coroutine Run(MonoBehaviour owner, IEnumerator steps)
         {

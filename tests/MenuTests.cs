@@ -6,7 +6,7 @@ public class MenuTests : World
     GameManager game => Find<GameManager>();
     ItemsShop shop => Find<ItemsShop>();
     PayManager pay => PayManager._instance;
-    GameObject Button(string name) => Find<ItemsShop>().buttonManager[name == "a2" ? 1 : 2].Look;
+    GameObject Lock(int item) => Find<ItemsShop>().buttonManager[item].Look;
 
     [Fact]
     public void FirstStartSavesDefaultsAndLaterStartShowsSavedProgressAndMapLock()
@@ -105,7 +105,7 @@ public class MenuTests : World
         var a1 = shop.buttonManager[0];
         Assert.Equal(("300", "500"), (shop.buttonManager[1].price.text, shop.buttonManager[2].price.text));
         Assert.False(a1.Look.activeSelf || a1.price.gameObject.activeSelf);
-        Assert.True(Button("a2").activeSelf);
+        Assert.True(Lock(1).activeSelf);
         Assert.True(shop.items[0].character.activeSelf);
 
         shop.buttonManager[1].ButtonSelected();
@@ -134,7 +134,7 @@ public class MenuTests : World
         Assert.True(shop.PanelReward.activeSelf);
         Assert.Equal(("a2", "新角色"), (shop.rewardManager.image.sprite.name, shop.rewardManager.text.text));
         Assert.True(shop.selelectButton.activeSelf);
-        Assert.False(Button("a2").activeSelf);
+        Assert.False(Lock(1).activeSelf);
     }
 
     [Fact]
@@ -157,7 +157,7 @@ public class MenuTests : World
         shop.Purchase4Characters();
         for (int i = 2; i <= 9; i++) Assert.Equal(1, PlayerPrefs.GetInt("a" + i));
         Assert.Equal(("characters", "解锁全部角色"), (shop.rewardManager.image.sprite.name, shop.rewardManager.text.text));
-        Assert.False(Button("a2").activeSelf || Button("a3").activeSelf);
+        Assert.False(Lock(1).activeSelf || Lock(2).activeSelf);
     }
 
     [Fact]
