@@ -203,15 +203,16 @@ public class MenuTests : World
         Assert.Equal((true, false), (pay.adbtn.activeSelf, PlayerPrefs.HasKey("pay_noad")));
 
         ADManager._instance.isGuoNei = true;
-        pay.clickbtn_noad();
-        pay.clickbtn_noad();
+        Find<noads_pay>().Pay();
+        Find<noads_pay>().Pay();
         Assert.Contains("在支付过程中", log.ToString());
         Engine.Frame(step);
 
         AndroidJavaClass.answer = "paySuccess";
-        Find<noads_pay>().Pay();
+        pay.click_showpay();
+        pay.clickbtn_noad();
         Engine.Frame(step);
-        Assert.Equal(1, PlayerPrefs.GetInt("pay_noad"));
+        Assert.Equal((1, false, false), (PlayerPrefs.GetInt("pay_noad"), pay.adbtn.activeSelf, pay.noadtip.activeSelf));
         Assert.Null(GameObject.Find("NoAdsButton") ?? GameObject.Find("NoAdsPayButton"));
     }
 
