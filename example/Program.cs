@@ -48,9 +48,9 @@ public static class Program
         Run(250);
         foreach (var enemy in Object.FindObjectsOfType<Actor>())
             System.Console.WriteLine("enemy " + enemy.Side + " at " + enemy.transform.position);
-        Show("battle started, player at " + GameObject.Find("Player").transform.position);
-
         var player = GameObject.Find("Player");
+        Show("battle started, player at " + player.transform.position);
+
         GameObject.Find("Medkit").SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
         Run(1);
         Show("walked into the medkit: health " + player.GetComponent<CharacterHealth>().Health);
