@@ -28,10 +28,10 @@ public class ButtonManager : MonoBehaviour
         shop.SelectItem(position,image);
     }
 
-    public void Initialsebutton(int thisptice,string thisname, int  thisposition)
+    public void Initialsebutton(int thisprice,string thisname, int  thisposition)
     {
         position = thisposition;
-        price.text = thisptice.ToString();
+        price.text = thisprice.ToString();
         name = thisname;
     }
 

@@ -26,17 +26,17 @@ public class RManager : MonoBehaviour
 
     void Update()
     {
-        UInt64 lape = ((UInt64)(DateTime.Now.Ticks - (Int64)lasttime) / 10000) / 1000;
-        float tspong = ((int)lape - spongtime) * -1;
+        UInt64 elapsed = ((UInt64)(DateTime.Now.Ticks - (Int64)lasttime) / 10000) / 1000;
+        float timeLeft = ((int)elapsed - spongtime) * -1;
 
-        float minutes2 = (int)tspong / 60;
-        float minutes1 = (int)tspong / 3600;
+        float minutes = (int)timeLeft / 60;
+        float hours = (int)timeLeft / 3600;
 
-        timespong.text = (minutes1 % 60).ToString("00") + ":" +
-            (minutes2 % 60).ToString("00") + ":" +
-            (tspong % 60).ToString("00");
+        timespong.text = (hours % 60).ToString("00") + ":" +
+            (minutes % 60).ToString("00") + ":" +
+            (timeLeft % 60).ToString("00");
 
-        if (lape >= spongtime)
+        if (elapsed >= spongtime)
         {
             spong.interactable = true;
             timespong.enabled = false;

@@ -5,9 +5,9 @@ public class safezone : MonoBehaviour
 {
     bool startaudio;
     public AudioSource audiosiren;
-    int ii;
+    int zoneIndex;
     public bool startcounting;
-    Transform realtimeposition;
+    Transform targetZone;
     public Transform[] transformtone;
     public float speed;
     public float times;
@@ -17,13 +17,13 @@ public class safezone : MonoBehaviour
     void Start()
     {
         times = 119;
-        realtimeposition = transform;
+        targetZone = transform;
     }
 
     // Update is called once per frame
     void Update()
     {
-        transform.localScale = Vector3.Lerp(transform.localScale, realtimeposition.localScale, speed);
+        transform.localScale = Vector3.Lerp(transform.localScale, targetZone.localScale, speed);
         //tiempo
         if (startcounting)
         {
@@ -37,25 +37,25 @@ public class safezone : MonoBehaviour
 
         if (times <= 0)
         {
-            if (ii < transformtone.Length)
+            if (zoneIndex < transformtone.Length)
             {
-                realtimeposition = transformtone[ii];
-                ii++;
+                targetZone = transformtone[zoneIndex];
+                zoneIndex++;
                 times = 119;
-                transformtone[ii - 1].gameObject.SetActive(false);
+                transformtone[zoneIndex - 1].gameObject.SetActive(false);
             }
         }
 
-        if (startcounting&&(times <= 20 )&& !startaudio && ii < transformtone.Length)
+        if (startcounting&&(times <= 20 )&& !startaudio && zoneIndex < transformtone.Length)
         {
-            transformtone[ii].gameObject.SetActive(true);
+            transformtone[zoneIndex].gameObject.SetActive(true);
             text.color = Color.red;
             startaudio = true;
             audiosiren.Play();
         }
         else if (times > 20 && startaudio)
         {
-            transformtone[ii-1].gameObject.SetActive(false);
+            transformtone[zoneIndex-1].gameObject.SetActive(false);
             audiosiren.Stop();
             startaudio = false;
             text.color = Color.black;
@@ -63,7 +63,7 @@ public class safezone : MonoBehaviour
 
        
 
-        if( ii== transformtone.Length)
+        if( zoneIndex== transformtone.Length)
         {
             text.text = "";
         }

@@ -135,9 +135,9 @@ public class ItemsShop : MonoBehaviour
         PlayerPrefs.DeleteAll();
 
     }
-    public void SelectItem(int i, Image xx)
+    public void SelectItem(int i, Image image)
     {
-        selected = xx;
+        selected = image;
         itemSelected = i;
         for (int x = 0; x < items.Length; x++)
         {
