@@ -42,7 +42,7 @@ public class AdsInitialize : MonoBehaviour
 
     public void ShowRewarded()
     {
-        Debug.Log("Rewarded\tad\thas\tcompleted.\tThe\tuser\tshould\tbe\trewarded\tnow.");
+        Debug.Log("Rewarded ad has completed. The user should be rewarded now.");
     }
 
     void CompleteMethod(bool completed, string advertiser)
