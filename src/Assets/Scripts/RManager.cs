@@ -26,7 +26,7 @@ public class RManager : MonoBehaviour
 
     void Update()
     {
-        UInt64 elapsed = ((UInt64)(DateTime.Now.Ticks - (Int64)lasttime) / 10000) / 1000;
+        UInt64 elapsed = (UInt64)(DateTime.Now.Ticks - (Int64)lasttime) / TimeSpan.TicksPerSecond;
         float timeLeft = ((int)elapsed - spongtime) * -1;
 
         float minutes = (int)timeLeft / 60;

@@ -8,8 +8,7 @@ public class RewardManager : MonoBehaviour
 
     public void SetPurshase(string purshaseimage,string purshasetext)
     {
-        Sprite backupimage = Resources.Load<Sprite>("Sprites/" + purshaseimage);
-        image.sprite = backupimage;
+        image.sprite = Resources.Load<Sprite>("Sprites/" + purshaseimage);
         text.text = purshasetext;
         Debug.Log(purshasetext);
     }
